@@ -1,0 +1,12 @@
+/*
+ * Plays the assigned AudioSource each time Footstep is called.
+ */
+using UnityEngine;
+
+public class FootstepsSoundPlayer : MonoBehaviour {
+    [SerializeField] AudioSource audioSource;
+
+    public void Footstep() {
+        audioSource.Play();
+    }
+}
