@@ -75,7 +75,7 @@ public class Bird : MonoBehaviour
             startTime = Time.time;
             
             journeyLength = Vector3.Distance(_places[_now].transform.position, _places[_num].transform.position);
-            transform.LookAt(_places[_now].transform.position);
+            transform.LookAt(_places[_num].transform.position);
             _moving = true;
             if(!audioSource.isPlaying)
             {

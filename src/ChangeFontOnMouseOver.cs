@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-public class ChangeFontOnMouseOver : MonoBehaviour
+public class ChangeFontOnMouseOver : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
     [SerializeField] Font braile;
     [SerializeField] Font normal;

@@ -122,6 +122,14 @@ public class GameManager : MonoBehaviour
 
             _hit = true;
         }
+        else if (_num == 2)
+        {
+            _cath = true;
+        }
+        else if (_num == 3)
+        {
+            _use = true;
+        }
 
     }
 	public void ChangeDay()
@@ -130,6 +138,7 @@ public class GameManager : MonoBehaviour
         _timer = 0;
         _dayTime = 0;
         _isDay = true;
+        _questMind = true;
         SceneControl.Control.ChangeDay();
 
 

@@ -32,7 +32,7 @@ static class Game
     public static void MoveTo(float x, float z)
     {
         Player.transform.position = new Vector3(x, 0, z);
-        Engine.Frame();
+        Engine.Run(0.04f);
     }
 
     public static void Tap(string button)
