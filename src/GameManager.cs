@@ -51,7 +51,7 @@ public class GameManager : MonoBehaviour
 
         if (_isStart == true)
         {
-            _timer = Time.time;
+            _timer += Time.fixedDeltaTime;
 
         }
         if (_timer > 618)
@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour
       
         if(_timer >= 720)
         {
-            
+            _timer = 0;
             SceneTransitionManager.LoadScene("Quarto Abigail");
         }
       

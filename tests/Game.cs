@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -28,6 +29,15 @@ static class Game
     }
 
     public static T Get<T>(string name) => Scenes.Find(name).GetComponent<T>();
+    public static bool Shown(string name) => Scenes.Find(name).activeInHierarchy;
+    public static GameObject Selected => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+
+    public static float Volume(string parameter)
+    {
+        object mixer = typeof(SoundManager).GetField("_master", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SoundManager.Mixer);
+        ((UnityEngine.Audio.AudioMixer)mixer).GetFloat(parameter, out float value);
+        return value;
+    }
 
     public static void MoveTo(float x, float z)
     {

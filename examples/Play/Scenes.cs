@@ -33,7 +33,7 @@ public static class Scenes
         wave = Wave<Showned>("Onda", root);
         sound = Wave<MakeSound>("Som", root);
         string[] names = { "Vara", "Chave", "Fita", "Foto", "Vagao", "Pena", "Anel", "Carta" };
-        int[] days = { 1, 1, 1, 3, 1, 1, 1, 2 };
+        int[] days = { 1, 1, 1, 3, 1, 2, 1, 2 };
         items = names.Select((n, i) =>
         {
             GameObject g = Zone("Item" + i, root, 0, 0, 0.6f, "Item");
@@ -213,7 +213,8 @@ public static class Scenes
         foreach (GameObject b in wheels.Concat(letters).Concat(new[] { "Lock/Win", "LetterLock/Win", "LetterLock/TryAgain" }.Select(p => hud.transform.Find(p).gameObject)))
             b.AddComponent<Button>();
 
-        GameObject[] days = Enumerable.Range(1, 3).Select(i => Go("Dia" + i, null)).ToArray();
+        GameObject dayPlaces = Go("Dias", null);
+        GameObject[] days = Enumerable.Range(1, 3).Select(i => Go("Dia" + i, dayPlaces)).ToArray();
         Add<SceneControl>(hud, "_iconItem", Img("IconItem", hud), "_iconItem2", icon2, "_puzzle", numberLock, "_showDay", day,
             "_pointer", Img("Pointer", hud, "ponteiro"), "_tips", tips, "_places", spawns.Select((s, i) => Go("Spawn" + i, null, s.x, s.z)).ToArray(),
             "_menus", new[] { pause, main, options }, "_dayPlaces", days, "_questTxt", quest.GetComponent<Text>(), "_sliders", sliders,
