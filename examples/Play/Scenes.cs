@@ -205,12 +205,14 @@ public static class Scenes
 
         numberLock = Go("Lock", hud);
         GameObject[] wheels = Enumerable.Range(0, 3).Select(i => Go("Wheel" + i, numberLock)).ToArray();
-        Add<Lock>(numberLock, "_psw", new[] { 1, 2, 3 }, "_try", new int[3], "_whells", wheels, "_puzzle", numberLock, "_win", Go("Win", numberLock));
+        GameObject lockWin = Go("Win", numberLock);
+        Add<Lock>(numberLock, "_psw", new[] { 1, 2, 3 }, "_try", new int[3], "_whells", wheels, "_puzzle", numberLock, "_win", lockWin);
         letterLock = Go("LetterLock", hud);
         GameObject[] letters = "ABCDEF".Select(c => Go(c.ToString(), letterLock)).ToArray();
-        Add<LockAlfa>(letterLock, "_psw", new[] { "C", "A", "F", "E" }, "_puzzle", letterLock, "_win", Go("Win", letterLock),
-            "_firstLetter", letters[0], "_lose", Go("TryAgain", letterLock));
-        foreach (GameObject b in wheels.Concat(letters).Concat(new[] { "Lock/Win", "LetterLock/Win", "LetterLock/TryAgain" }.Select(p => hud.transform.Find(p).gameObject)))
+        GameObject letterWin = Go("Win", letterLock), tryAgain = Go("TryAgain", letterLock);
+        Add<LockAlfa>(letterLock, "_psw", new[] { "C", "A", "F", "E" }, "_puzzle", letterLock, "_win", letterWin,
+            "_firstLetter", letters[0], "_lose", tryAgain);
+        foreach (GameObject b in wheels.Concat(letters).Concat(new[] { lockWin, letterWin, tryAgain }))
             b.AddComponent<Button>();
 
         GameObject dayPlaces = Go("Dias", null);
@@ -219,8 +221,7 @@ public static class Scenes
             "_pointer", Img("Pointer", hud, "ponteiro"), "_tips", tips, "_places", spawns.Select((s, i) => Go("Spawn" + i, null, s.x, s.z)).ToArray(),
             "_menus", new[] { pause, main, options }, "_dayPlaces", days, "_questTxt", quest.GetComponent<Text>(), "_sliders", sliders,
             "_itenInfo", info, "_midText", mind, "_card", card, "_showTime", 4, "_refreshTime", 6);
-        foreach (GameObject g in tips.Concat(new[] { icon2, day, mind, card, info, pause, options, numberLock, letterLock, hud.transform.Find("Lock/Win").gameObject,
-                hud.transform.Find("LetterLock/Win").gameObject, hud.transform.Find("LetterLock/TryAgain").gameObject }))
+        foreach (GameObject g in tips.Concat(new[] { icon2, day, mind, card, info, pause, options, numberLock, letterLock, lockWin, letterWin, tryAgain }))
             g.SetActive(false);
         return days;
     }

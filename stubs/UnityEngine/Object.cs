@@ -163,7 +163,6 @@ namespace UnityEngine
         public Transform GetChild(int index) => kids[index];
 
         public Vector3 localPosition { get => lp; set => lp = value; }
-        public Quaternion localRotation { get => lr; set => lr = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
         public Vector3 lossyScale => parent is null ? ls : Vector3.Scale(parent.lossyScale, ls);
         public Quaternion rotation
