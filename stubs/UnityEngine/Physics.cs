@@ -75,22 +75,22 @@ namespace UnityEngine
             foreach (Rigidbody r in Engine.comps.OfType<Rigidbody>().Where(r => r.gameObject.activeInHierarchy).ToArray())
                 r.Move();
             Collider[] all = Engine.comps.OfType<Collider>().Where(c => c.gameObject.activeInHierarchy).ToArray();
-            Rigidbody[] bodies = all.Select(c => c.GetComponentInParent<Rigidbody>()).ToArray();
+            Dictionary<Collider, Rigidbody> body = all.ToDictionary(c => c, c => c.GetComponentInParent<Rigidbody>());
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
-                    if ((bodies[i] is not null || bodies[j] is not null) && !ReferenceEquals(bodies[i], bodies[j])
+                    if ((body[all[i]] is not null || body[all[j]] is not null) && !ReferenceEquals(body[all[i]], body[all[j]])
                         && Vector3.Distance(all[i].transform.position, all[j].transform.position) < all[i].Reach + all[j].Reach)
                         now.Add((all[i], all[j]));
             foreach ((Collider a, Collider b) in now)
-                Contact(a, b, touching.Contains((a, b)) ? "Stay" : "Enter");
+                Contact(a, b, body[a], body[b], touching.Contains((a, b)) ? "Stay" : "Enter");
             foreach ((Collider a, Collider b) in touching)
                 if (!now.Contains((a, b)) && !a.dead && !b.dead && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy)
-                    Contact(a, b, "Exit");
+                    Contact(a, b, body[a], body[b], "Exit");
             touching = now;
         }
 
-        static void Contact(Collider a, Collider b, string phase)
+        static void Contact(Collider a, Collider b, Rigidbody ra, Rigidbody rb, string phase)
         {
             if (a.isTrigger || b.isTrigger)
             {
@@ -98,7 +98,6 @@ namespace UnityEngine
                 b.SendMessage("OnTrigger" + phase, a);
                 return;
             }
-            Rigidbody ra = a.GetComponentInParent<Rigidbody>(), rb = b.GetComponentInParent<Rigidbody>();
             Vector3 pa = a.transform.position, pb = b.transform.position;
             Vector3 impulse = ((rb?.velocity ?? Vector3.zero) - (ra?.velocity ?? Vector3.zero)) * (ra ?? rb).mass;
             ContactPoint[] point = { new ContactPoint { point = pa + (pb - pa) * (a.Reach / (a.Reach + b.Reach)) } };
