@@ -20,6 +20,7 @@ public class BeShow : MonoBehaviour
     {
         if(_hide == true)
         {
+            _hide = false;
             StartCoroutine(ShownerControl());
 
         }

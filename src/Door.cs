@@ -64,6 +64,7 @@ public class Door : MonoBehaviour
 			else
 			{
                 _icon[0].SetActive(true);
+                _icon[1].SetActive(false);
             }
             
            

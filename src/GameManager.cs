@@ -51,7 +51,7 @@ public class GameManager : MonoBehaviour
 
         if (_isStart == true)
         {
-            _timer += Time.fixedDeltaTime;
+            _timer = Mathf.Round((_timer + Time.fixedDeltaTime) * 100) / 100;
 
         }
         if (_timer > 618)

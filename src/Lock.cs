@@ -10,8 +10,8 @@ public class Lock : MonoBehaviour
 	[SerializeField] GameObject _puzzle;
     [SerializeField] GameObject _win;
     bool _won;
-	// Start is called before the first frame update
-    void Start()
+	// OnEnable is called each time the puzzle opens
+    void OnEnable()
     {
         SceneControl.Control._block = true;
         _whells[_num].GetComponent<Button>().Select();

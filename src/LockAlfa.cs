@@ -13,7 +13,7 @@ public class LockAlfa : MonoBehaviour
     [SerializeField] GameObject _firstLetter;
     [SerializeField] GameObject _lose;
     
-    void Start()
+    void OnEnable()
     {
         SceneControl.Control._block = true;
         _firstLetter.GetComponent<Button>().Select();

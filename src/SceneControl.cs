@@ -158,6 +158,7 @@ public class SceneControl : MonoBehaviour
             {
                 Time.timeScale = 1;
                 _puzzle.SetActive(false);
+                _block = false;
             }
         }
     }

@@ -46,6 +46,9 @@ public class HouseTests
             Engine.Frame();
             Assert.Equal(phase, Game.Manager._dayTime);
         }
+        Game.Manager._timer = 89.9f;
+        Engine.Run(0.2f);
+        Assert.InRange(hand.rotation.eulerAngles.z, 309, 310);
 
         Game.Manager._timer = 719.99f;
         Engine.Run(2.5f);
@@ -190,6 +193,7 @@ public class HouseTests
         Game.Tap("Use");
         Assert.Equal(1, door.forward.x, 3);
         Assert.True(Game.Shown("Aberta"));
+        Assert.False(Game.Shown("Trancada"));
         Assert.Equal(1, Game.Manager._doorVerify);
         Assert.Equal(2, Game.Manager._questNum);
         Game.MoveTo(4, 8);
@@ -247,6 +251,11 @@ public class HouseTests
         Game.Get<Lock>("Lock").Close();
         Assert.False(Game.Shown("Lock"));
         Assert.Equal(1, Time.timeScale);
+
+        Game.Tap("Use");
+        Game.Tap("Cancel");
+        Assert.False(Game.Shown("Lock"));
+        Assert.False(Game.Shown("Pause"));
     }
 
     [Fact]
@@ -265,6 +274,8 @@ public class HouseTests
         Assert.False(Game.Shown("Lock"));
         Assert.False(Game.Shown("Pause"));
         Assert.Equal(1, Time.timeScale);
+        Game.Tap("Cancel");
+        Assert.True(Game.Shown("Pause"));
     }
 
     [Fact]
