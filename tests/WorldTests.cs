@@ -55,9 +55,11 @@ public class WorldTests
         Game.MoveTo(3.1f, -2);
         Assert.Equal(1, Rings.GetFloatArray("_Intensity").Last());
         Assert.Equal(3.55f, Rings.GetVectorArray("_hitPts").Last().x, 2);
-        Game.MoveTo(0, -17.1f);
-        Assert.Equal(-17.55f, Rings.GetVectorArray("_hitPts").Last().z, 2);
-        Assert.Equal(0, Rings.GetFloatArray("_Intensity").Last());
+        Game.MoveTo(0, -16.5f);
+        Input.SetAxis("Vertical", -1);
+        Engine.Run(0.3f);
+        Assert.Equal(-17.5f, Rings.GetVectorArray("_hitPts").Last().z, 2);
+        Assert.Equal(0.5f, Rings.GetFloatArray("_Intensity").Last(), 4);
     }
 
     [Fact]

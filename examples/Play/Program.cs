@@ -80,7 +80,9 @@ public static class Program
                 _ => ""
             }));
             bool selected = EventSystem.current && ReferenceEquals(EventSystem.current.currentSelectedGameObject, g);
-            Console.WriteLine($"  {g.name} {t.position}{shows}{(selected ? " [selected]" : "")}");
+            Quaternion r = t.rotation;
+            string rot = r.x != 0 || r.y != 0 || r.z != 0 ? " rot " + r.eulerAngles : "";
+            Console.WriteLine($"  {g.name} {t.position}{rot}{shows}{(selected ? " [selected]" : "")}");
         }
     }
 }

@@ -110,6 +110,7 @@ namespace UnityEngine.Audio
         public bool SetFloat(string name, float value)
         {
             _values[name] = value;
+            Console.WriteLine($"[mixer] {name} {value:0.##}");
             return true;
         }
         public bool GetFloat(string name, out float value) => _values.TryGetValue(name, out value);

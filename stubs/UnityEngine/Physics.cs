@@ -31,6 +31,8 @@ namespace UnityEngine
         public float mass = 1;
         public Vector3 velocity;
         Vector3? _moveTo;
+        // What a contact of this step takes as the body's velocity: a MovePosition's motion counts.
+        internal Vector3 stepVelocity;
         Quaternion? _turnTo;
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public void MovePosition(Vector3 position) => _moveTo = position;
@@ -40,6 +42,7 @@ namespace UnityEngine
 
         internal void Move()
         {
+            stepVelocity = _moveTo is Vector3 to ? (to - transform.position) / Time.fixedDeltaTime : velocity;
             transform.position = _moveTo ?? transform.position + velocity * Time.fixedDeltaTime;
             if (_turnTo is Quaternion r)
                 transform.rotation = r;
@@ -99,7 +102,7 @@ namespace UnityEngine
                 return;
             }
             Vector3 pa = a.transform.position, pb = b.transform.position;
-            Vector3 impulse = ((rb?.velocity ?? Vector3.zero) - (ra?.velocity ?? Vector3.zero)) * (ra ?? rb).mass;
+            Vector3 impulse = ((rb?.stepVelocity ?? Vector3.zero) - (ra?.stepVelocity ?? Vector3.zero)) * (ra ?? rb).mass;
             ContactPoint[] point = { new ContactPoint { point = pa + (pb - pa) * (a.Reach / (a.Reach + b.Reach)) } };
             a.SendMessage("OnCollision" + phase, new Collision { collider = b, contacts = point, impulse = impulse });
             b.SendMessage("OnCollision" + phase, new Collision { collider = a, contacts = point, impulse = -impulse });
