@@ -64,7 +64,7 @@ public static class Program
         Console.WriteLine($"[script] {target.name} has no {member}");
     }
 
-    // The active scene and every active object with its position and what it shows.
+    // The active scene and every active object with its position, its rotation where it has one, and what it shows.
     static void Look()
     {
         Console.WriteLine("[look] " + SceneManager.GetActiveScene().name);
