@@ -3,9 +3,9 @@
  * to the fade color a short time later. Appear turns the renderer on, starts a fade-in and, for
  * objects that are not important, starts the timer that Update counts. When the timer passes
  * visibleTime, Update calls FadeOut. Both fades run through the LerpColors coroutine, which sets
- * one shader color on every material of the object. The fading flag stops a second fade from
- * starting while one is running. Holding "Rec" while the player touches the object marks it
- * important, so it stays visible.
+ * one shader color on every material of the object. The fading flag stops a fade-out from
+ * starting while a fade runs, and a fade-in stops a running fade-out. Holding "Rec" while the
+ * player touches the object marks it important, so it stays visible.
  */
 using System.Collections;
 using UnityEngine;
@@ -89,8 +89,8 @@ public class FadeShaderController : MonoBehaviour
         }
         currentT += Time.deltaTime;
         // With visibleTime 1, an object stays lit about one second after the last Appear before it
-        // starts to fade.
-        if(currentT >= visibleTime)
+        // starts to fade, or until its fade-in ends if that is later.
+        if(currentT >= visibleTime && !fading)
         {
             FadeOut(fadeSeconds); // Faz o Fade Out
             // The timer is turned off here, so each Appear causes at most one FadeOut call.
@@ -137,8 +137,10 @@ public class FadeShaderController : MonoBehaviour
 
     public void FadeIn(float seconds)
     {
-        if (isVisible || fading)
+        if (isVisible)
             return;
+        // A running fade-out is stopped, so the object fades in again.
+        StopAllCoroutines();
         StartCoroutine(LerpColors(fadeColor, normalColor, seconds, false));
         isVisible = true;
     }

@@ -49,8 +49,8 @@ public class SonarDetection : MonoBehaviour
             else
             {
                 // Colliders without a FadeShaderController are only logged, with their parent's
-                // name.
-                string parentName = item.transform.parent.name;
+                // name when they have a parent.
+                string parentName = item.transform.parent ? item.transform.parent.name : "";
                 Debug.Log(item.name + " from " + parentName);
             }
         }

@@ -30,6 +30,27 @@ public class SonarTests
     }
 
     [Fact]
+    public void AnObjectAtThePulsesEdgeFadesOutAndAPulseReachingItWhileItFadesShowsItAgain()
+    {
+        Game.Place(3);
+        Game.MoveTo(0, 5.7f);
+        GameObject stone = new GameObject("Pedra") { layer = Scenes.SonarLayer };
+        stone.AddComponent<SphereCollider>();
+        stone.transform.position = new Vector3(1.5f, 0, 5.7f);
+        MeshRenderer vase = Game.Get<MeshRenderer>("Vaso2");
+
+        Game.Tap("Show");
+        Engine.Run(2.2f);
+        Game.Tap("Show");
+        Engine.Run(2.8f);
+        Assert.True(vase.material.GetColor("_OutlineColor").g < 0.5f);
+        Engine.Run(0.6f);
+        Assert.True(vase.enabled);
+        Engine.Run(2.6f);
+        Assert.False(vase.enabled);
+    }
+
+    [Fact]
     public void OutlineCopyGivesSplitCornerVerticesOneNormal()
     {
         Game.Place(3);

@@ -132,6 +132,7 @@ namespace UnityEngine
             return c;
         }
         public void StopCoroutine(Coroutine routine) => routine.done = true;
+        public void StopAllCoroutines() => Engine.routines.ForEach(c => c.done |= c.owner == this);
         public static void print(object message) => Debug.Log(message);
     }
 
