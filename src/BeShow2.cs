@@ -7,6 +7,7 @@ public class BeShow2 : MonoBehaviour
     Material _mat;
     bool _show;
     bool _hide;
+    bool _timing;
 
     float _t;
     GameObject _ref;
@@ -104,6 +105,10 @@ public class BeShow2 : MonoBehaviour
                 _hide = true;
                 Instantiate(GameManager.Manager._space, transform.position, Quaternion.identity);
                 _sound = false;
+                // A touch starts a reveal of its own, so the timer of the one before it ends here.
+                // SoundControl is not running while _sound is true.
+                StopAllCoroutines();
+                _timing = false;
                 
                 StartCoroutine(SoundControl());
                 Activate();
@@ -136,9 +141,14 @@ public class BeShow2 : MonoBehaviour
     public IEnumerator ShownerControl()
     {
         
+        // One timer a reveal: Activate asks for it on every step while the object shows.
+        if (_timing)
+            yield break;
+        _timing = true;
         yield return new WaitForSeconds(3f);
         _t = 0;
         _show = false;
+        _timing = false;
     }
     public IEnumerator SoundControl()
     {

@@ -149,6 +149,8 @@ public class WorldTests
         Assert.True(table.GetFloat("_DissolveAmount") <= 0.1f);
         Assert.Equal(1.03f, table.GetFloat("_Outline"));
         Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "Interrogacao(Clone)");
+        Engine.Run(3.4f);
+        Assert.Equal(1, table.GetFloat("_DissolveAmount"));
         Game.MoveTo(0, 0);
         Game.MoveTo(-7.2f, 0);
         Engine.Run(1);
