@@ -6,7 +6,7 @@ public class Bed : MonoBehaviour
     {
         if (other.CompareTag("Player")&& GameManager.Manager._dayTime>=2)
         {
-            if (Input.GetButtonDown("Use"))
+            if (GameManager.Manager._useDown)
             {
                 
                 if(GameManager.Manager._questNum == 2 && GameManager.Manager._day >= 1)

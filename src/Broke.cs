@@ -16,7 +16,7 @@ public class Broke : MonoBehaviour
     {
         if(other.CompareTag("Player") && GameManager.Manager._stick == true)
         {
-            if(Input.GetButtonDown("Use"))
+            if(GameManager.Manager._useDown)
             {
                 Destroy(_hiding);
                 Destroy(this);

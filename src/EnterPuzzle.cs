@@ -8,7 +8,7 @@ public class EnterPuzzle : MonoBehaviour
 	{
 		if (other.CompareTag("Player"))
 		{
-			if(Input.GetButtonDown("Use"))
+			if(GameManager.Manager._useDown)
 			{
 				if(GameManager.Manager._questNum == _id)
 				{

@@ -33,6 +33,11 @@ public class GameManager : MonoBehaviour
     public string[] _mindQuest;
     public float _timer;
     public Quaternion _pointer;
+    public bool _useDown;
+    public bool _catchDown;
+    bool _useNext;
+    bool _catchNext;
+    bool _stepped;
     void Awake()
     {
         if(Manager == null)
@@ -46,8 +51,21 @@ public class GameManager : MonoBehaviour
         }
         Cursor.lockState = CursorLockMode.Locked;
     }
+    // Use and Catch are down for one frame, which may hold no physics step or several. The
+    // triggers see each press in one step: the frame's first, or the next one after a frame
+    // without steps while the game runs.
+    void Update()
+    {
+        _useNext |= Input.GetButtonDown("Use") && !_stepped && Time.deltaTime > 0;
+        _catchNext |= Input.GetButtonDown("Catch") && !_stepped && Time.deltaTime > 0;
+        _stepped = false;
+    }
     void FixedUpdate()
     {
+        _useDown = Input.GetButtonDown("Use") && !_stepped || _useNext;
+        _catchDown = Input.GetButtonDown("Catch") && !_stepped || _catchNext;
+        _useNext = _catchNext = false;
+        _stepped = true;
 
         if (_isStart == true)
         {

@@ -30,7 +30,7 @@ public class Handle : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            if (Input.GetButtonDown("Use"))
+            if (GameManager.Manager._useDown)
             {
                 Activate();
                

@@ -38,7 +38,7 @@ public class Menu : MonoBehaviour
         }
     }
 
-    private void FixedUpdate()
+    private void LateUpdate()
     {
         if(Input.GetKeyDown(KeyCode.F5))
         {

@@ -179,7 +179,7 @@ public class Player : MonoBehaviour
             SceneControl.Control.ActiveTip(2);
         }
 
-        if (other.CompareTag("Item") && Input.GetButtonDown("Catch"))
+        if (other.CompareTag("Item") && GameManager.Manager._catchDown)
         {
             GameManager.Manager._item = other.GetComponent<Item>().ID;
             if (GameManager.Manager._stick)
@@ -207,7 +207,7 @@ public class Player : MonoBehaviour
             SceneControl.Control.ActiveTip(3);
         }
 
-        if (other.CompareTag("Door") && Input.GetButtonDown("Use"))
+        if (other.CompareTag("Door") && GameManager.Manager._useDown)
         {
             other.GetComponent<Door>().Verify(GameManager.Manager._item);
         }

@@ -38,7 +38,7 @@ public class PlayerGameLogic : MonoBehaviour
             SceneControl.Control.ActiveTip(2);
         }
 
-        if(other.CompareTag("Item") && Input.GetButtonDown("Catch"))
+        if(other.CompareTag("Item") && GameManager.Manager._catchDown)
         {
             // _item holds only the ID of the latest pickup, while _bag keeps every ID. Doors are
             // checked against _item.
@@ -70,7 +70,7 @@ public class PlayerGameLogic : MonoBehaviour
             SceneControl.Control.ActiveTip(3); //Mostra que o jogador pode interagir com a porta
         }
 
-        if(other.CompareTag("Door") && Input.GetButtonDown("Use"))
+        if(other.CompareTag("Door") && GameManager.Manager._useDown)
         {
             // Only the item picked up last is offered to the door.
             other.GetComponent<Door>().Verify(GameManager.Manager._item); //Verifica se o jogador tem item necessario para abrir 

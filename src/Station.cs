@@ -19,7 +19,7 @@ public class Station : MonoBehaviour
     }
     void OnTriggerStay(Collider other)
     {
-        if(other.CompareTag("Player") && GameManager.Manager._bag.Contains(4) && Input.GetButtonDown("Use")) //Boa a peça para gerar o train
+        if(other.CompareTag("Player") && GameManager.Manager._bag.Contains(4) && GameManager.Manager._useDown) //Boa a peça para gerar o train
         {
             print("Colocar");
             _train.SetActive(true);

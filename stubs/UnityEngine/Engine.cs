@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine, not Unity: the player loop (scene loads, input, Start, FixedUpdate,
-// physics, Update, coroutines, destroys), object copies and the host calls Frame, Run, Reset and Set.
+// physics, Update, coroutines, LateUpdate, destroys), object copies and the host calls Frame, Run,
+// Reset and Set.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,6 +52,7 @@ namespace UnityEngine
                 if (!c.done && c.frame < frame && time + 1e-9 >= c.until)
                     Step(c);
             routines.RemoveAll(c => c.done);
+            Each("LateUpdate");
             foreach (var d in doomed.ToArray())
                 if (time + 1e-9 >= d.at)
                 {
