@@ -55,7 +55,8 @@ public class LockAlfa : MonoBehaviour
             _won = true;
             _win.SetActive(true);
             _win.GetComponent<Button>().Select();
-            GameManager.Manager._bag.Add(6);
+            if (!GameManager.Manager._bag.Contains(6))
+                GameManager.Manager._bag.Add(6);
         }
         else
 		{
