@@ -12,12 +12,11 @@ public class Train : MonoBehaviour
     private Animator _anim;
     [SerializeField]
     private float _speed;
-    private bool hasSonarObject;
     private SonarObject sonarObject;
 
     void Start()
     {
-        hasSonarObject = (sonarObject = GetComponent<SonarObject>()) != null;
+        sonarObject = GetComponent<SonarObject>();
         _rb = GetComponent<Rigidbody>();
         _anim = GetComponentInChildren<Animator>();
     }
