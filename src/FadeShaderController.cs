@@ -154,7 +154,6 @@ public class FadeShaderController : MonoBehaviour
     {
         fading = true;
         float currentT = 0;
-        float time = Time.time;
         do
         {
             SetColor(Color.Lerp(a, b, currentT));
