@@ -70,9 +70,8 @@ public class PlayerMovement : MonoBehaviour
         // it again.
         if (isWalking)
             return;
-        transform.forward = movement.normalized;;
+        transform.forward = movement.normalized;
         rigidBody.MovePosition(rigidBody.position + movement * _speed * Time.fixedDeltaTime);
-        return;
     }
 
     public void SetInput(float h, float v)
